@@ -1,0 +1,22 @@
+using ObvaTia.ViewModels;
+using ObvaTia.Views.User;
+using System.ComponentModel;
+using Xamarin.Forms;
+
+namespace ObvaTia.Views
+{
+    // Learn more about making custom code visible in the Xamarin.Forms previewer
+    // by visiting https://aka.ms/xamarinforms-previewer
+    [DesignTimeVisible(false)]
+    public partial class Login : ContentPage
+    {
+        public Login()
+        {
+            InitializeComponent();
+            // The navigation bar is hidden on this page.
+            NavigationPage.SetHasNavigationBar(this, false);
+            // The view model gets this page's Navigation so it can push the next page.
+            BindingContext = new LoginVM(Navigation);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using ObvaTia.ViewModels;
+using System.ComponentModel;
+using Xamarin.Forms;
+
+namespace ObvaTia.Views
+{
+    // Learn more about making custom code visible in the Xamarin.Forms previewer
+    // by visiting https://aka.ms/xamarinforms-previewer
+    [DesignTimeVisible(false)]
+    public partial class Register : ContentPage
+    {
+        public Register()
+        {
+            InitializeComponent();
+            // The navigation bar is hidden on this page.
+            NavigationPage.SetHasNavigationBar(this, false);
+            // The view model navigates through this page's Navigation.
+            BindingContext = new RegisterVM(Navigation);
+        }
+    }
+}
