@@ -9,6 +9,8 @@ using ObvaTia.Data;
 using ObvaTia.Models;
 using Java.Lang;
 
+[assembly: Dependency(typeof(ObvaTia.Droid.AppPaymentService))]
+
 namespace ObvaTia.Droid
 {
     public class AppPaymentService : IAppPaymentService

@@ -7,6 +7,8 @@ using Android.Runtime;
 
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(ObvaTia.Droid.CallService))]
+
 namespace ObvaTia.Droid
 {
     public class CallService : ICallService

@@ -4,7 +4,7 @@ using ObvaTia;
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 using ObvaTia.Droid;
-using ObvaTia.Controls;
+using ObvaTia.CustomRenderer;
 
 [assembly: ExportRenderer(typeof(CustomDatePicker), typeof(CustomDatePickerRenderer))]
 

@@ -1,6 +1,6 @@
 using Xamarin.Forms;
 using Android.Graphics.Drawables;
-using ObvaTia;
+using ObvaTia.CustomRenderer;
 using Android.Content;
 using Xamarin.Forms.Platform.Android;
 using ObvaTia.Droid;

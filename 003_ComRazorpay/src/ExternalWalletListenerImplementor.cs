@@ -4,24 +4,6 @@ using Java.Interop;
 using Com.Razorpay;
 
 namespace Com.Razorpay {
-  /// <summary>
-  /// Carries the arguments of one external wallet selection; both values pass through exactly as
-  /// the Java listener supplied them.
-  /// </summary>
-  internal class ExternalWalletEventArgs: EventArgs {
-    public string P0 { get; private set; }
-    public PaymentData P1 { get; private set; }
-
-    public ExternalWalletEventArgs (string p0,PaymentData p1)
-    {
-      P0 = p0;
-      P1 = p1;
-    }
-  }
-}
-
-
-namespace Com.Razorpay {
   [global::Android.Runtime.Register ("mono/com/razorpay/ExternalWalletListenerImplementor")]
   internal sealed class IExternalWalletListenerImplementor : global::Java.Lang.Object, global::Com.Razorpay.IExternalWalletListener {
     object sender;

@@ -4,6 +4,12 @@ using Android.Runtime;
 using Java.Interop;
 
 namespace Com.Razorpay {
+	[global::Android.Runtime.Register ("com/razorpay/ExternalWalletListener", "", "Com.Razorpay.IExternalWalletListenerInvoker")]
+	public partial interface IExternalWalletListener : IJavaObject, IJavaPeerable {
+		[global::Android.Runtime.Register ("onExternalWalletSelected", "(Ljava/lang/String;Lcom/razorpay/PaymentData;)V", "GetOnExternalWalletSelected_Ljava_lang_String_Lcom_razorpay_PaymentData_Handler:Com.Razorpay.IExternalWalletListenerInvoker, Com.Razorpay")]
+		void OnExternalWalletSelected (string p0, global::Com.Razorpay.PaymentData p1);
+	}
+
 	// Metadata.xml XPath interface reference: path="/api/package[@name='com.razorpay']/interface[@name='ExternalWalletListener']"
 	[global::Android.Runtime.Register ("com/razorpay/ExternalWalletListener", DoNotGenerateAcw=true)]
 	internal partial class IExternalWalletListenerInvoker : global::Java.Lang.Object, global::Com.Razorpay.IExternalWalletListener {

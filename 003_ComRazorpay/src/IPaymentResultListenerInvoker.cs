@@ -4,6 +4,15 @@ using Java.Interop;
 
 
 namespace Com.Razorpay {
+  [global::Android.Runtime.Register ("com/razorpay/PaymentResultListener", "", "Com.Razorpay.IPaymentResultListenerInvoker")]
+  public partial interface IPaymentResultListener : IJavaObject, IJavaPeerable {
+    [global::Android.Runtime.Register ("onPaymentError", "(ILjava/lang/String;)V", "GetOnPaymentError_ILjava_lang_String_Handler:Com.Razorpay.IPaymentResultListenerInvoker, Com.Razorpay")]
+    void OnPaymentError (int p0, string p1);
+
+    [global::Android.Runtime.Register ("onPaymentSuccess", "(Ljava/lang/String;)V", "GetOnPaymentSuccess_Ljava_lang_String_Handler:Com.Razorpay.IPaymentResultListenerInvoker, Com.Razorpay")]
+    void OnPaymentSuccess (string p0);
+  }
+
   // Metadata.xml XPath interface reference: path="/api/package[@name='com.razorpay']/interface[@name='PaymentResultListener']"
   [global::Android.Runtime.Register ("com/razorpay/PaymentResultListener", DoNotGenerateAcw=true)]
   internal class IPaymentResultListenerInvoker : global::Java.Lang.Object, global::Com.Razorpay.IPaymentResultListener {

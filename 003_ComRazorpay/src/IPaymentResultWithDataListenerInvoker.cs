@@ -5,6 +5,15 @@ using Java.Interop;
 
 
 namespace Com.Razorpay {
+  [global::Android.Runtime.Register ("com/razorpay/PaymentResultWithDataListener", "", "Com.Razorpay.IPaymentResultWithDataListenerInvoker")]
+  public partial interface IPaymentResultWithDataListener : IJavaObject, IJavaPeerable {
+    [global::Android.Runtime.Register ("onPaymentError", "(ILjava/lang/String;Lcom/razorpay/PaymentData;)V", "GetOnPaymentError_ILjava_lang_String_Lcom_razorpay_PaymentData_Handler:Com.Razorpay.IPaymentResultWithDataListenerInvoker, Com.Razorpay")]
+    void OnPaymentError (int p0, string p1, global::Com.Razorpay.PaymentData p2);
+
+    [global::Android.Runtime.Register ("onPaymentSuccess", "(Ljava/lang/String;Lcom/razorpay/PaymentData;)V", "GetOnPaymentSuccess_Ljava_lang_String_Lcom_razorpay_PaymentData_Handler:Com.Razorpay.IPaymentResultWithDataListenerInvoker, Com.Razorpay")]
+    void OnPaymentSuccess (string p0, global::Com.Razorpay.PaymentData p1);
+  }
+
   // Metadata.xml XPath interface reference: path="/api/package[@name='com.razorpay']/interface[@name='PaymentResultWithDataListener']"
   [global::Android.Runtime.Register ("com/razorpay/PaymentResultWithDataListener", DoNotGenerateAcw=true)]
   internal class IPaymentResultWithDataListenerInvoker : global::Java.Lang.Object, global::Com.Razorpay.IPaymentResultWithDataListener {

@@ -4,6 +4,12 @@ using Java.Interop;
 
 
 namespace Com.Razorpay {
+  [global::Android.Runtime.Register ("com/razorpay/TelveniaJSONCallback", "", "Com.Razorpay.ITelveniaJSONCallbackInvoker")]
+  public partial interface ITelveniaJSONCallback : IJavaObject, IJavaPeerable {
+    [global::Android.Runtime.Register ("onResponse", "(Lorg/json/JSONObject;)V", "GetOnResponse_Lorg_json_JSONObject_Handler:Com.Razorpay.ITelveniaJSONCallbackInvoker, Com.Razorpay")]
+    void OnResponse (global::Org.Json.JSONObject p0);
+  }
+
   // Metadata.xml XPath interface reference: path="/api/package[@name='com.razorpay']/interface[@name='TelveniaJSONCallback']"
   [global::Android.Runtime.Register ("com/razorpay/TelveniaJSONCallback", DoNotGenerateAcw=true)]
   internal class ITelveniaJSONCallbackInvoker : global::Java.Lang.Object, global::Com.Razorpay.ITelveniaJSONCallback {

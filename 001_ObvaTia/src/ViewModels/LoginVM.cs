@@ -102,8 +102,8 @@ namespace ObvaTia.ViewModels
                 // Admins get a navigation page so the admin screens can push and pop; other users
                 // get a fresh MainPage with no back stack to the login screen.
                 if (client.IsAdmin)
-                    Application.Current.MainPage = new NavigationPage(new AdminHome()
-                    { BarBackgroundColor = Color.FromHex("#00CCD6"), BarTextColor = Color.Black });
+                    Application.Current.MainPage = new NavigationPage(new AdminHome())
+                    { BarBackgroundColor = Color.FromHex("#00CCD6"), BarTextColor = Color.Black };
                 else
                     Application.Current.MainPage = new MainPage();
             }

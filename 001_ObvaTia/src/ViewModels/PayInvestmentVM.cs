@@ -215,7 +215,7 @@ namespace ObvaTia.ViewModels
             NomineeName = calculationOutput.NomineeName;
             InvestmentPeriod = calculationOutput.InvestmentPeriod;
             YearlyInterestRate = calculationOutput.MaturityWithdrawal.POR;
-            InstalmentsCount = calculationOutput.EarnedInterests.Count();
+            InstalmentsCount = calculationOutput.EarnedInterests.Count(o => o.DepositAmount != 0);
             DepositAmount = calculationOutput.DepositAmount;
             MaturityAmount = calculationOutput.MaturityWithdrawal.Amount;
             MaturityDate = calculationOutput.MaturityWithdrawal.MaturityDate;

@@ -25,6 +25,11 @@ namespace ObvaTia.ViewModels.Admin
             get => _reference;
             set => SetPropertyValue(ref _reference, value, nameof(Reference));
         }
+        private decimal? _accumulatedInterest;
+        public decimal? AccumulatedInterest
+        { get => _accumulatedInterest;
+            set => SetPropertyValue(ref _accumulatedInterest, value, nameof(AccumulatedInterest));
+        }
        
       
         ICommand _approveCommand;
@@ -75,6 +80,8 @@ namespace ObvaTia.ViewModels.Admin
             MaturityRequest = maturityRequest;
             _client = App.RestService.GetClientAsync().Result;
             this.ProfileName = _client.ProfileName;
+            CalculationService cs = new CalculationService(maturityRequest.Investment);
+            AccumulatedInterest = cs.GetInterestSchedule().AccumulatedInterest;
         }
 
         private async void ApproveAction()

@@ -1,6 +1,5 @@
 using ObvaTia.Data;
 using ObvaTia.Models;
-using ObvaTia.Proxies;
 using ObvaTia.Utilities;
 using ObvaTia.Views.Admin;
 using ObvaTia.Views.User;

@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using ObvaTia.Core.Models;
-using ObvaTia.Core.Services;
 using ObvaTia.CustomRenderer;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -8,9 +6,10 @@ using Xamarin.Forms.Xaml;
 
 namespace ObvaTia.Views.Admin
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdminApproveMaturity : ContentPage
     {
+        private ListView listView;
+
         public AdminApproveMaturity()
         {
             InitializeComponent();
@@ -124,13 +123,7 @@ namespace ObvaTia.Views.Admin
             Grid.SetRow(listView, 2);
             listView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "MaturityRequest.Investment.Withdrawals");
 
-            var headerTemplate = new DataTemplate();
-            ((IDataTemplate)headerTemplate).LoadTemplate = new WithdrawalHeaderTemplate
-            {
-                parentValues = new object[] { headerTemplate, listView, grid, this },
-                root = this
-            }.LoadDataTemplate;
-            listView.HeaderTemplate = headerTemplate;
+            listView.HeaderTemplate = CreateMaturityHeaderTemplate();
 
             var itemTemplate = new DataTemplate();
             ((IDataTemplate)itemTemplate).LoadTemplate = new WithdrawalItemTemplate
@@ -200,7 +193,7 @@ namespace ObvaTia.Views.Admin
                 Style = GetResource<Style>("CancelButtonStyle"),
                 WidthRequest = 175
             };
-            rejectButton.SetBinding(Button.CommandProperty, "RejectCommand");
+            rejectButton.SetBinding(Button.CommandProperty, "CancelCommand");
             buttons.Children.Add(rejectButton);
 
             grid.Children.Add(buttons);
@@ -273,16 +266,20 @@ namespace ObvaTia.Views.Admin
             var radio = new RadioButton
             {
                 FontSize = 13,
-                Text = option,
+                Content = option,
                 TextColor = GetResource<Color>("PrimaryDark"),
                 GroupName = "PaymentOption",
-                CommandParameter = option
+                Value = option
             };
             Grid.SetRow(radio, 0);
             Grid.SetColumn(radio, column);
-            // RadioButton derives from Button in Xamarin.Forms, so the Button command property
-            // applies; each option passes its own text as the command parameter.
-            radio.SetBinding(Button.CommandProperty, "SelectPaymentCommand");
+            // Checking an option runs the view model's SelectPaymentCommand with the option's own
+            // text as the parameter.
+            radio.CheckedChanged += (s, e) =>
+            {
+                if (e.Value)
+                    (radio.BindingContext as ViewModels.Admin.AdminApproveMaturityVM)?.SelectPaymentCommand.Execute(option);
+            };
             return radio;
         }
 
@@ -292,22 +289,6 @@ namespace ObvaTia.Views.Admin
             // stored value is not a T, so every style, color and font key used on this page must
             // exist in application resources.
             return (T)Application.Current.Resources[key];
-        }
-
-        private void OnLogoutClicked(object sender, System.EventArgs e)
-        {
-            Authorization.Logout();
-            // Replacing MainPage drops the whole navigation stack, so Back cannot return to this
-            // admin page after logout.
-            Application.Current.MainPage = new UserLandingPage();
-        }
-
-        private void OnHomeClicked(object sender, System.EventArgs e)
-        {
-            // Falls back to an empty id when the setting is missing, and TabPage receives that
-            // empty id.
-            string clientId = App.Settings.GetValueOrDefault(Constants.UserTypeIdSetting, string.Empty);
-            Application.Current.MainPage = new TabPage(clientId, "Approve Maturity");
         }
     }
 }

@@ -3,7 +3,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ObvaTia.Views.Admin
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdminApproveMaturity : ContentPage
     {
         private DataTemplate CreateMaturityHeaderTemplate()

@@ -7,8 +7,11 @@ namespace ObvaTia.Views.Admin
 {
     public partial class AdminApproveMaturity
     {
-        private sealed partial class be
+        private sealed partial class WithdrawalItemTemplate
         {
+            internal object[] parentValues;
+            internal AdminApproveMaturity root;
+
             /// <summary>
             /// Builds one list row in code. The columns are amount, withdrawal mode, status and
             /// last-updated date, bound by property name to each item.

@@ -7,23 +7,12 @@ namespace ObvaTia.Views.Admin
 {
     public partial class AdminApproveWithdrawal : ContentPage
     {
+        private ListView listView;
+
         public AdminApproveWithdrawal()
         {
           InitializeComponent();
           this.BackgroundColor = Color.White;
-        }
-
-        /// <summary>
-        /// Assumes the BindingContext is an AdminApproveWithdrawalVM; any other context throws an
-        /// invalid cast here.
-        /// </summary>
-        void OnHomeClicked(object sender, System.EventArgs e)
-        {
-            ((AdminApproveWithdrawalVM)BindingContext).HomeCommand.Execute(null);
-        }
-        void OnLogoutClicked(object sender, System.EventArgs e)
-        {
-            ((AdminApproveWithdrawalVM)BindingContext).LogOutCommand.Execute(null);
         }
 
         void InitializeComponent()
@@ -140,8 +129,8 @@ namespace ObvaTia.Views.Admin
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 HasUnevenRows = true,
                 Header = "",
-                HeaderTemplate = new DataTemplate(LoadHeaderTemplate),
-                ItemTemplate = new DataTemplate(LoadItemTemplate)
+                HeaderTemplate = CreateListHeaderTemplate(),
+                ItemTemplate = new DataTemplate(new WithdrawalItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate)
             };
             Grid.SetRow(listView, 1);
             listView.SetBinding(ListView.ItemsSourceProperty, "WithdrawalRequest.Investment.Withdrawals");
@@ -269,14 +258,18 @@ namespace ObvaTia.Views.Admin
             // "Cheque", "Cash" or "NEFT".
             var radio = new RadioButton
             {
-                Text = option,
+                Content = option,
                 TextColor = (Color)resources["PrimaryDark"],
                 GroupName = "PaymentOption",
-                CommandParameter = option
+                Value = option
             };
             Grid.SetRow(radio, 0);
             Grid.SetColumn(radio, column);
-            radio.SetBinding(Button.CommandProperty, "SelectPaymentCommand");
+            radio.CheckedChanged += (s, e) =>
+            {
+                if (e.Value)
+                    (radio.BindingContext as ViewModels.Admin.AdminApproveWithdrawalVM)?.SelectPaymentCommand.Execute(option);
+            };
             return radio;
         }
     }

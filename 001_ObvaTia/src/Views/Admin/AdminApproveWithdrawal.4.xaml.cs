@@ -3,6 +3,8 @@ using Xamarin.Forms;
 namespace ObvaTia.Views.Admin {
     public partial class AdminApproveWithdrawal : global::Xamarin.Forms.ContentPage {
 		private sealed partial class WithdrawalItemTemplate {
+			internal object[] parentValues;
+
 			internal object LoadDataTemplate() {
 				var cell = new ViewCell();
 				var frame = new Frame {

@@ -1,14 +1,14 @@
 using ObvaTia.CustomRenderer;
 using ObvaTia.Models;
-using ObvaTia.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 namespace ObvaTia.Views.Admin
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdminCancelPlan : ContentPage
     {
+        private ListView listView;
+
         /// <summary>
         /// Builds the whole page in code; bindings resolve against the BindingContext assigned
         /// elsewhere.
@@ -153,8 +153,8 @@ namespace ObvaTia.Views.Admin
             };
             Grid.SetRow(listView, 2);
             listView.SetBinding(ListView.ItemsSourceProperty, "CancellationRequest.Investment.Withdrawals");
-            listView.HeaderTemplate = new DataTemplate(CreateWithdrawalsHeader);
-            listView.ItemTemplate = new DataTemplate(CreateWithdrawalItem);
+            listView.HeaderTemplate = CreateListHeaderTemplate();
+            listView.ItemTemplate = new DataTemplate(new PlanItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
             rootGrid.Children.Add(listView);
 
             // Settlement amount
@@ -185,12 +185,16 @@ namespace ObvaTia.Views.Admin
                 var option = new RadioButton
                 {
                     FontSize = 13,
-                    Text = paymentOptions[i],
+                    Content = paymentOptions[i],
                     TextColor = Resource<Color>("PrimaryDark"),
                     GroupName = "PaymentOption",
-                    CommandParameter = paymentOptions[i]
+                    Value = paymentOptions[i]
                 };
-                option.SetBinding(Button.CommandProperty, "SelectPaymentCommand");
+                option.CheckedChanged += (s, e) =>
+                {
+                    if (e.Value)
+                        (BindingContext as ViewModels.Admin.AdminCancelPlanVM)?.SelectPaymentCommand.Execute(((RadioButton)s).Value);
+                };
                 Grid.SetRow(option, 0);
                 Grid.SetColumn(option, i);
                 paymentGrid.Children.Add(option);

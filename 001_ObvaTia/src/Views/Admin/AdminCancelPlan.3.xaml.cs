@@ -3,7 +3,6 @@ namespace ObvaTia.Views.Admin
     using Xamarin.Forms;
     using Xamarin.Forms.Xaml;
 
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdminCancelPlan : ContentPage
     {
         private DataTemplate CreateListHeaderTemplate()

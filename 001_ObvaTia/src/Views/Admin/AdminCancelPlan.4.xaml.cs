@@ -4,11 +4,12 @@ using Xamarin.Forms.Xaml;
 
 namespace ObvaTia.Views.Admin
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdminCancelPlan : ContentPage
     {
         private sealed partial class PlanItemTemplate
         {
+            internal object[] parentValues;
+
             /// <summary>
             /// Builds one list row: amount with currency icon, withdrawal mode, status and update
             /// date in four grid columns. Every style, font and converter is looked up once per

@@ -4,7 +4,6 @@ using System.Security.Cryptography.X509Certificates;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ObvaTia.ViewModels;
-using ObvaTia.Services;
 using System.Threading.Tasks;
 using ObvaTia.ViewModels.Admin;
 

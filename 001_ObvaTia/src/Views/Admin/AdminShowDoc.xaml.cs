@@ -1,6 +1,5 @@
 using System;
 using ObvaTia.Models;
-using ObvaTia.Services;
 using ObvaTia.ViewModels.Admin;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -5,8 +5,6 @@ using Plugin.Media.Abstractions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
-using ObvaTia.CustomRenders;
-using ObvaTia.Services;
 using ObvaTia.ViewModels.Admin;
 
 

@@ -1,0 +1,7 @@
+namespace ObvaTia.Models
+{
+    public class TermCondition
+    {
+        public string Name { get; set; }
+    }
+}
