@@ -45,6 +45,7 @@ namespace Stubs.Server
         public string Number { get; set; }
         public string Path { get; set; }
         public string Format { get; set; }
+        public bool Uploaded => Content != null;
         [JsonIgnore]
         public byte[] Content { get; set; }
     }

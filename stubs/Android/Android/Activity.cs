@@ -1,9 +1,4 @@
 // Stand-in for android.app.Activity and the Android activity manager: starts activities, delivers their results.
-//
-// Hooks for the device (the launcher) and tests:
-// - Activity.LaunchMain(assembly) / Activity.Launch(type): start an activity as the launcher does (create it, set its
-//   Intent, call OnCreate(null)); call them on the UI thread (StandIn.MainLooper.Post).
-// - Activity.Started: the activities started so far, in order; Activity.Current: the newest one not finished.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,6 +11,12 @@ using StandIn;
 
 namespace Android.App
 {
+    /// <summary>
+    /// Hooks for the device (the launcher) and tests: LaunchMain(assembly) / Launch(type) start an activity as the
+    /// launcher does (create it, set its Intent, call OnCreate(null)), to be called on the UI thread
+    /// (StandIn.MainLooper.Post); Started lists the activities started so far, in order; Current is the newest one
+    /// not finished.
+    /// </summary>
     public class Activity : Context
     {
         static readonly List<Activity> _started = new List<Activity>();
