@@ -23,6 +23,10 @@ namespace StandIn
             {
                 _eventsSeen = Phone.Events.Count;
             }
+            lock (FormsScreen.Alerts)
+            {
+                FormsScreen.Alerts.Clear();
+            }
             var launcher = Assembly.Load("ObvaTia.Droid").GetTypes().Single(t =>
                 t.GetCustomAttribute<Android.App.ActivityAttribute>()?.MainLauncher == true);
             MainLooper.Post(() => Activity = Android.App.Activity.Launch(launcher));
@@ -93,7 +97,7 @@ namespace StandIn
         }
 
         // Runs on the UI thread as a real touch would; when that thread is blocked (an alert
-        // waited for with .Wait()), the device acts from its own thread.
+        // waited for with .Wait(), or hung), the device acts from its own thread.
         static T OnMain<T>(Func<T> func)
         {
             var result = default(T);
@@ -113,11 +117,15 @@ namespace StandIn
                     }
                 }
             });
-            if (!done.Wait(TimeSpan.FromSeconds(1)) && Interlocked.Exchange(ref taken, 1) == 0)
+            var start = DateTime.UtcNow;
+            while (!done.Wait(100))
             {
-                return func();
+                var waited = DateTime.UtcNow - start;
+                if (((MainLooper.WaitingForUser() && waited.TotalSeconds > 1) || waited > IdleTimeout) && Interlocked.Exchange(ref taken, 1) == 0)
+                {
+                    return func();
+                }
             }
-            done.Wait();
             return result;
         }
 
@@ -128,7 +136,7 @@ namespace StandIn
             {
                 FormsScreen.Answer(alert, false);
             }
-            else
+            else if (!Activity.IsFinishing)
             {
                 Activity.OnBackPressed();
             }
@@ -190,9 +198,9 @@ namespace StandIn
         string Render()
         {
             var page = FormsScreen.CurrentPage;
-            if (page == null)
+            if (page == null || Activity?.IsFinishing == true)
             {
-                return "(no page)\n";
+                return "== (the app is closed) ==\n";
             }
             var title = page.Title;
             if (string.IsNullOrEmpty(title) && NavigationPage.GetTitleView(page) is View titleView)
@@ -302,7 +310,10 @@ namespace StandIn
                     Add(widgets, radio, "radio: (" + (radio.IsChecked ? "x" : " ") + ") " + content, () => radio.IsChecked = true, content);
                     return;
                 case CheckBox check:
-                    Add(widgets, check, "check" + Named(name) + ": [" + (check.IsChecked ? "x" : " ") + "]", () => check.IsChecked = !check.IsChecked, name, check.AutomationId);
+                    // A check box is known by the label beside it.
+                    var siblings = check.Parent?.LogicalChildren.ToList() ?? new List<Element>();
+                    var beside = siblings.Skip(siblings.IndexOf(check) + 1).Concat(siblings.Take(siblings.IndexOf(check)).Reverse()).OfType<Label>().FirstOrDefault();
+                    Add(widgets, check, "check" + Named(name) + ": [" + (check.IsChecked ? "x" : " ") + "] " + Clean(beside?.Text), () => check.IsChecked = !check.IsChecked, name, check.AutomationId, Clean(beside?.Text));
                     return;
                 case Image image:
                     var source = (image.Source as FileImageSource)?.File ?? (image.Source as UriImageSource)?.Uri?.ToString() ?? (image.Source as StreamImageSource != null ? "(stream)" : null);

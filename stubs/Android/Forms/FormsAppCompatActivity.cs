@@ -18,6 +18,7 @@ namespace Xamarin.Forms.Platform.Android
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
+            StandIn.MainLooper.Restart();
             _created = true;
         }
 

@@ -12,7 +12,7 @@ namespace StandIn
         static readonly Queue<Action> _queue = new Queue<Action>();
         static Thread _thread;
         static bool _running;
-        static int _operations;
+        static LooperContext _context = new LooperContext();
         static int _requests;
         static long _ticks;
         static HttpRequestCounter _counter;
@@ -21,6 +21,19 @@ namespace StandIn
         public static Func<bool> WaitingForUser { get; set; } = () => false;
 
         public static bool IsMainThread => Thread.CurrentThread == _thread;
+
+        /// <summary>
+        /// A newly started app: async handlers that earlier apps left waiting (for an alert no one
+        /// answers any more) no longer keep the device busy.
+        /// </summary>
+        public static void Restart()
+        {
+            _context = new LooperContext();
+            if (IsMainThread)
+            {
+                SynchronizationContext.SetSynchronizationContext(_context);
+            }
+        }
 
         /// <summary>Queues work for the UI thread.</summary>
         public static void Post(Action action)
@@ -76,17 +89,21 @@ namespace StandIn
         {
             lock (_lock)
             {
+                // A UI thread that stays busy while an alert is open waits for the user (.Wait()).
+                if (_running && WaitingForUser())
+                {
+                    return true;
+                }
                 if (_queue.Count > 0 || Volatile.Read(ref _requests) > 0)
                 {
                     return false;
                 }
-                return (!_running && Volatile.Read(ref _operations) == 0) || WaitingForUser();
+                return (!_running && Volatile.Read(ref _context.Operations) == 0) || WaitingForUser();
             }
         }
 
         static void Loop()
         {
-            SynchronizationContext.SetSynchronizationContext(new LooperContext());
             while (true)
             {
                 Action action;
@@ -101,6 +118,7 @@ namespace StandIn
                 }
                 try
                 {
+                    SynchronizationContext.SetSynchronizationContext(_context);
                     action();
                 }
                 catch (Exception ex)
@@ -119,6 +137,8 @@ namespace StandIn
 
         sealed class LooperContext : SynchronizationContext
         {
+            public int Operations;
+
             public override void Post(SendOrPostCallback d, object state) => MainLooper.Post(() => d(state));
 
             public override void Send(SendOrPostCallback d, object state)
@@ -146,11 +166,11 @@ namespace StandIn
             }
 
             // async void handlers report their start and end here.
-            public override void OperationStarted() => Interlocked.Increment(ref _operations);
+            public override void OperationStarted() => Interlocked.Increment(ref Operations);
 
             public override void OperationCompleted()
             {
-                Interlocked.Decrement(ref _operations);
+                Interlocked.Decrement(ref Operations);
                 lock (_lock)
                 {
                     _ticks++;
