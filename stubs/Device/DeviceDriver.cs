@@ -121,9 +121,10 @@ namespace StandIn
             while (!done.Wait(100))
             {
                 var waited = DateTime.UtcNow - start;
-                if (((MainLooper.WaitingForUser() && waited.TotalSeconds > 1) || waited > IdleTimeout) && Interlocked.Exchange(ref taken, 1) == 0)
+                if ((MainLooper.BlockedOnUser && waited.TotalSeconds > 0.5) || waited > IdleTimeout)
                 {
-                    return func();
+                    // Either the UI thread never got to it, or it runs it and is stuck there.
+                    return Interlocked.Exchange(ref taken, 1) == 0 ? func() : result;
                 }
             }
             return result;

@@ -5,13 +5,11 @@ using Xunit;
 
 namespace ObvaTia.Tests
 {
-    public class AccountJobTests : PhoneTest, IDisposable
+    public class AccountJobTests : PhoneTest
     {
         public AccountJobTests(ServerFixture fixture) : base(fixture)
         {
         }
-
-        public void Dispose() => Flows.CloseAlerts();
 
         [Fact]
         public void J2_Register_OpensHomePendingKyc()

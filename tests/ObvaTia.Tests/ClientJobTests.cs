@@ -6,13 +6,11 @@ using Xunit;
 
 namespace ObvaTia.Tests
 {
-    public class ClientJobTests : PhoneTest, IDisposable
+    public class ClientJobTests : PhoneTest
     {
         public ClientJobTests(ServerFixture fixture) : base(fixture)
         {
         }
-
-        public void Dispose() => Flows.CloseAlerts();
 
         /// <summary>Stands in for the admin's approvals (J19, J22): the account and its plans become Active.</summary>
         void Activate(string email)

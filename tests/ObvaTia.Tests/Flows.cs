@@ -1,6 +1,5 @@
-using System;
-using System.Linq;
 using StandIn;
+using static ObvaTia.Tests.PhoneTest;
 
 namespace ObvaTia.Tests
 {
@@ -10,16 +9,6 @@ namespace ObvaTia.Tests
     internal static class Flows
     {
         internal const string Password = "Pass@123";
-
-        internal static string Do(DeviceDriver phone, params string[] lines)
-        {
-            var screen = phone.Screen;
-            foreach (var line in lines)
-            {
-                screen = phone.Send(line);
-            }
-            return screen;
-        }
 
         /// <summary>From Login: fills Register and submits it; returns the screen with its alert.</summary>
         internal static string Register(DeviceDriver phone, string email, string confirm = Password) =>
@@ -59,19 +48,6 @@ namespace ObvaTia.Tests
         {
             NewPlan(phone, plan, years, amount);
             return Do(phone, "tap NEFT", "type NEFT Reference UTR" + amount, "tap Submit NEFT");
-        }
-
-        /// <summary>
-        /// Cancels the alerts a test left open, so their handlers end before the next phone starts
-        /// (the device counts a handler waiting on a dropped alert as busy).
-        /// </summary>
-        internal static void CloseAlerts()
-        {
-            foreach (var alert in FormsScreen.Alerts.ToList())
-            {
-                FormsScreen.Answer(alert, false);
-            }
-            MainLooper.WaitIdle(TimeSpan.FromSeconds(5));
         }
     }
 }

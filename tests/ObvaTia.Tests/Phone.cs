@@ -71,7 +71,7 @@ namespace ObvaTia.Tests
         protected static string NewEmail() => "user" + Interlocked.Increment(ref _users) + "." + Guid.NewGuid().ToString("N").Substring(0, 6) + "@test.example";
 
         /// <summary>Sends each line to the phone and returns the last screen.</summary>
-        protected static string Do(DeviceDriver phone, params string[] lines)
+        internal static string Do(DeviceDriver phone, params string[] lines)
         {
             var screen = phone.Screen;
             foreach (var line in lines)

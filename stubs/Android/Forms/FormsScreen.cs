@@ -27,12 +27,13 @@ namespace StandIn
                 {
                     Alerts.Add(alert);
                 }
+                MainLooper.AlertShown();
             });
-            MainLooper.WaitingForUser = () =>
+            MainLooper.AlertsOpen = () =>
             {
                 lock (Alerts)
                 {
-                    return Alerts.Count > 0;
+                    return Alerts.Count;
                 }
             };
         }

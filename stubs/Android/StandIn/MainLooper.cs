@@ -15,12 +15,27 @@ namespace StandIn
         static LooperContext _context = new LooperContext();
         static int _requests;
         static long _ticks;
+        static long _item;
+        static long _alertItem = -1;
+        static DateTime _requestStopped = DateTime.MinValue;
         static HttpRequestCounter _counter;
 
-        /// <summary>True while the app waits for the user (an open alert); set by the Forms platform.</summary>
-        public static Func<bool> WaitingForUser { get; set; } = () => false;
+        /// <summary>How many alerts are open, waiting for the user; set by the Forms platform.</summary>
+        public static Func<int> AlertsOpen { get; set; } = () => 0;
 
         public static bool IsMainThread => Thread.CurrentThread == _thread;
+
+        /// <summary>True while the UI thread stays in the work that opened an alert: it waits for the user (.Wait()).</summary>
+        public static bool BlockedOnUser => _running && _alertItem == _item && AlertsOpen() > 0;
+
+        /// <summary>Called when an alert opens: the UI thread's current work may now wait for the user.</summary>
+        public static void AlertShown()
+        {
+            if (IsMainThread)
+            {
+                _alertItem = _item;
+            }
+        }
 
         /// <summary>
         /// A newly started app: async handlers that earlier apps left waiting (for an alert no one
@@ -54,7 +69,7 @@ namespace StandIn
 
         /// <summary>
         /// Waits until the app is idle: no queued or running work, no HTTP request in flight and no
-        /// async handler (async void) still running, except while the app waits for the user.
+        /// async handler (async void) still running, except those awaiting an open alert.
         /// </summary>
         public static bool WaitIdle(TimeSpan timeout)
         {
@@ -89,16 +104,17 @@ namespace StandIn
         {
             lock (_lock)
             {
-                // A UI thread that stays busy while an alert is open waits for the user (.Wait()).
-                if (_running && WaitingForUser())
+                if (BlockedOnUser)
                 {
                     return true;
                 }
-                if (_queue.Count > 0 || Volatile.Read(ref _requests) > 0)
+                // A finished request's continuation is posted a moment after its end.
+                if (_queue.Count > 0 || Volatile.Read(ref _requests) > 0 || DateTime.UtcNow - _requestStopped < TimeSpan.FromMilliseconds(200))
                 {
                     return false;
                 }
-                return (!_running && Volatile.Read(ref _context.Operations) == 0) || WaitingForUser();
+                // Each open alert may hold one async handler that awaits the user's answer.
+                return !_running && Volatile.Read(ref _context.Operations) <= AlertsOpen();
             }
         }
 
@@ -115,6 +131,8 @@ namespace StandIn
                     }
                     action = _queue.Dequeue();
                     _running = true;
+                    _item++;
+                    _requestStopped = DateTime.MinValue;
                 }
                 try
                 {
@@ -204,6 +222,7 @@ namespace StandIn
                     lock (_lock)
                     {
                         _ticks++;
+                        _requestStopped = DateTime.UtcNow;
                     }
                 }
             }

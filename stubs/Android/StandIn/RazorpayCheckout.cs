@@ -43,6 +43,7 @@ namespace StandIn
             self.Fields.TryGetValue("key", out var key);
             Key = (string)key;
             Options = (JSONObject)Jvm.PeerOf(args[1]);
+            Phone.AddEvent("checkout opened: key " + Key + " " + Options);
             MainLooper.Post(() => Answer(activity));
             return null;
         }
@@ -54,6 +55,7 @@ namespace StandIn
             {
                 PaymentId = "pay_" + Guid.NewGuid().ToString("N").Substring(0, 14);
             }
+            Phone.AddEvent(AnswerPaid ? "checkout answered: paid " + PaymentId : "checkout answered: not paid");
             if (Jvm.IsInstanceOf(activity, WithDataListener))
             {
                 if (AnswerPaid)
