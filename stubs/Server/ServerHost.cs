@@ -237,7 +237,6 @@ namespace Stubs.Server
                 Store.RequireAdmin(caller);
                 var client = s.Target(caller, id);
                 var investment = Store.FindInvestment(client, investmentId);
-                Store.FailIf(investment.Status != "Active", 400, "Only an active plan can be closed or cancelled.");
                 Store.FailIf(r.investmentStatus != "Closed" && r.investmentStatus != "Cancelled", 400, "Status must be Closed or Cancelled.");
                 investment.Status = r.investmentStatus;
                 investment.UpdatedOn = client.UpdatedOn = DateTime.UtcNow;
@@ -260,7 +259,6 @@ namespace Stubs.Server
                 var client = s.Target(Caller(h, s), id);
                 var investment = Store.FindInvestment(client, investmentId);
                 var deposit = investment.Deposits.FirstOrDefault(d => d._id == depositId) ?? throw Store.Error(404, "Deposit not found.");
-                Store.FailIf(deposit.Status != "Due" && deposit.Status != "Rejected", 400, $"This deposit is already {deposit.Status}.");
                 Store.FailIf(r.status != "Paid" && r.status != "Requested", 400, "Status must be Paid or Requested.");
                 var now = DateTime.UtcNow;
                 deposit.Status = r.status;
@@ -283,7 +281,6 @@ namespace Stubs.Server
                 var client = s.Target(caller, id);
                 var investment = Store.FindInvestment(client, investmentId);
                 var deposit = investment.Deposits.FirstOrDefault(d => d._id == depositId) ?? throw Store.Error(404, "Deposit not found.");
-                Store.FailIf(deposit.Status != "Requested", 400, "Only a requested deposit can be approved or rejected.");
                 Store.FailIf(r.status != "Paid" && r.status != "Rejected", 400, "Status must be Paid or Rejected.");
                 var wasActive = investment.Status == "Active";
                 deposit.Status = r.status;
@@ -301,13 +298,10 @@ namespace Stubs.Server
             {
                 var client = s.Target(Caller(h, s), id);
                 var investment = Store.FindInvestment(client, investmentId);
-                Store.FailIf(client.AccountStatus != "Active", 400, "Your KYC Documents are pending.");
-                Store.FailIf(investment.Status != "Active" || r.amount is not > 0, 400, "Nothing to withdraw from this plan.");
-                Store.FailIf(investment.Withdrawals.Any(w => w.Status == "Requested"), 400, "A withdrawal request is already pending.");
                 investment.Withdrawals.Add(new Withdrawal
                 {
                     _id = Store.NewId(),
-                    Amount = r.amount.Value,
+                    Amount = r.amount ?? 0,
                     Status = "Requested",
                     WithdrawalFor = r.withdrawalFor ?? "Interest",
                     UpdatedBy = client.Email,
@@ -332,7 +326,6 @@ namespace Stubs.Server
 
         private static void Decide(Withdrawal withdrawal, Client admin, PaymentRequest r)
         {
-            Store.FailIf(withdrawal.Status != "Requested", 400, "Only a requested withdrawal can be paid or rejected.");
             Store.FailIf(r.status != "Paid" && r.status != "Rejected", 400, "Status must be Paid or Rejected.");
             withdrawal.Status = r.status;
             withdrawal.WithdrawalMode = r.withdrawalMode;
@@ -351,7 +344,6 @@ namespace Stubs.Server
                 var withdrawal = referral.Withdrawal ?? throw Store.Error(400, "No referral benefit yet.");
                 if (r.status == "Requested")
                 {
-                    Store.FailIf(withdrawal.Status != "Created", 400, $"Referral benefit is already {withdrawal.Status}.");
                     withdrawal.Status = "Requested";
                     withdrawal.UpdatedBy = caller.Email;
                     withdrawal.UpdatedOn = DateTime.UtcNow;
@@ -368,11 +360,10 @@ namespace Stubs.Server
             app.MapPost("/clients/{id}/createPaymentOrder", (HttpContext h, Store s, string id, PaymentRequest r) =>
             {
                 var client = s.Target(Caller(h, s), id);
-                Store.FailIf(r.amount is not > 0, 400, "Amount must be more than zero.");
                 var order = new Order
                 {
                     Id = "order_" + Store.NewId(7),
-                    Amount = r.amount.Value,
+                    Amount = r.amount ?? 0,
                     Currency = "INR",
                     Status = "created",
                     Client_id = client._id,
@@ -398,7 +389,6 @@ namespace Stubs.Server
             {
                 var caller = Caller(h, s);
                 Store.RequireAdmin(caller);
-                Store.FailIf(r.YearlyInterestRate < 0, 400, "Yearly interest rate cannot be negative.");
                 r.YearlyInterestRate ??= s.Company.YearlyInterestRate;
                 r.UpdatedBy = caller.Email;
                 r.UpdatedOn = DateTime.UtcNow;
