@@ -6,7 +6,7 @@ using Xamarin.Forms;
 namespace ObvaTia.ViewModels.Admin
 {
     /// <summary>
-    /// Shows the paid withdrawals of a single plan and their total.
+    /// Shows the paid withdrawals of a single plan (or those of another status) and their total.
     /// </summary>
     public class AdminShowPaidVM : BaseVM
     {
@@ -30,12 +30,17 @@ namespace ObvaTia.ViewModels.Admin
         }
 
         public AdminShowPaidVM(INavigation navigation, AdminInvestmentItem investmentItem)
+            : this(navigation, investmentItem, WithdrawalStatus.Paid)
+        {
+        }
+
+        protected AdminShowPaidVM(INavigation navigation, AdminInvestmentItem investmentItem, string status)
         {
             _navigation = navigation;
             _client = App.RestService.GetClientAsync().Result;
             ProfileName = _client.ProfileName;
 
-            Withdrawals = new ObservableCollection<Withdrawal>(investmentItem.Investment.Withdrawals.Where(o => o.Status == WithdrawalStatus.Paid));
+            Withdrawals = new ObservableCollection<Withdrawal>(investmentItem.Investment.Withdrawals.Where(o => o.Status == status));
             Total = Withdrawals.Sum(o => o.Amount);
         }
     }
