@@ -71,6 +71,12 @@ namespace ObvaTia.Tests
             var admin = await AdminRest();
             await Approve(admin, email, monthly);
             await RequestInterest(client, monthly);
+            await client.AddWithdrawal(monthly._id, new AddWithdrawalRequest { amount = 7, withdrawalFor = "Interest", status = "Requested" });
+            await client.AddWithdrawal(monthly._id, new AddWithdrawalRequest { amount = 9, withdrawalFor = "Interest", status = "Requested" });
+            var clientId = ServerClient(email)._id;
+            var ids = ServerClient(email).Investments.Single(o => o._id == monthly._id).Withdrawals.Select(o => o._id).ToList();
+            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = clientId, investment_id = monthly._id, withdrawal_id = ids[1], status = "Paid", withdrawalMode = "Cash" });
+            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = clientId, investment_id = monthly._id, withdrawal_id = ids[2], status = "Rejected" });
             var phone = Admin("tap Plans");
 
             var screen = phone.Send("tap Monthly");
@@ -86,7 +92,16 @@ namespace ObvaTia.Tests
             Assert.Contains("label: 1\nlabel: Paid\nlabel: 11\nlabel: Remaining", screen);
             screen = Do(phone, "back", "tap Withdrawals #" + row);
             Assert.StartsWith("== AdminShowWithdrawal", screen);
-            Assert.Contains("label: 1\nlabel: Requested", screen);
+            Assert.Contains("tappable: [1 Paid]\nlabel: 1\nlabel: Requested\ntappable: [1 Rejected]", screen);
+            screen = phone.Send("tap Paid");
+            Assert.StartsWith("== AdminShowPaid", screen);
+            Assert.Contains("label: 7.00\nlabel: Total Paid", screen);
+            Assert.Contains("row 1: 7.00 | Cash | Paid", screen);
+            Assert.DoesNotContain("row 2", screen);
+            screen = Do(phone, "back", "tap Rejected");
+            Assert.StartsWith("== AdminShowRejected", screen);
+            Assert.Contains("row 1: 9.00 | Rejected", screen);
+            Assert.DoesNotContain("row 2", screen);
         }
 
         [Fact]

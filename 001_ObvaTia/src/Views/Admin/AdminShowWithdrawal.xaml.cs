@@ -24,6 +24,14 @@ namespace ObvaTia.Views.Admin
             this.BindingContext = new AdminShowWithdrawalVM(this.Navigation, _investmentItem);
            await Task.CompletedTask;
         }
+        async void OnShowPaidTapped(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new AdminShowPaid(_investmentItem));
+        }
+        async void OnShowRejectedTapped(object sender, EventArgs e)
+        {
+            await Navigation.PushAsync(new AdminShowRejected(_investmentItem));
+        }
         private void OnLogoutClicked(object sender, EventArgs e)
         {
             // A new MainPage replaces the entire navigation stack, so logging out leaves no admin
