@@ -258,7 +258,7 @@ namespace Stubs.Server
             {
                 var client = s.Target(Caller(h, s), id);
                 var investment = Store.FindInvestment(client, investmentId);
-                var deposit = investment.Deposits.FirstOrDefault(d => d._id == depositId) ?? throw Store.Error(404, "Deposit not found.");
+                var deposit = Store.FindDeposit(investment, depositId);
                 Store.FailIf(r.status != "Paid" && r.status != "Requested", 400, "Status must be Paid or Requested.");
                 var now = DateTime.UtcNow;
                 deposit.Status = r.status;
@@ -280,7 +280,7 @@ namespace Stubs.Server
                 Store.RequireAdmin(caller);
                 var client = s.Target(caller, id);
                 var investment = Store.FindInvestment(client, investmentId);
-                var deposit = investment.Deposits.FirstOrDefault(d => d._id == depositId) ?? throw Store.Error(404, "Deposit not found.");
+                var deposit = Store.FindDeposit(investment, depositId);
                 Store.FailIf(r.status != "Paid" && r.status != "Rejected", 400, "Status must be Paid or Rejected.");
                 var wasActive = investment.Status == "Active";
                 deposit.Status = r.status;

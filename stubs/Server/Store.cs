@@ -122,6 +122,9 @@ namespace Stubs.Server
         public static Investment FindInvestment(Client client, string id) =>
             client.Investments.FirstOrDefault(i => i._id == id) ?? throw Error(404, "Investment not found.");
 
+        public static Deposit FindDeposit(Investment investment, string id) =>
+            investment.Deposits.FirstOrDefault(d => d._id == id) ?? throw Error(404, "Deposit not found.");
+
         public string NewInvestmentName(string plan) => $"{plan}-{++_lastInvestment:D4}";
 
         public string SendOtp(string email)

@@ -73,10 +73,10 @@ namespace ObvaTia.Tests
             await RequestInterest(client, monthly);
             await client.AddWithdrawal(monthly._id, new AddWithdrawalRequest { amount = 7, withdrawalFor = "Interest", status = "Requested" });
             await client.AddWithdrawal(monthly._id, new AddWithdrawalRequest { amount = 9, withdrawalFor = "Interest", status = "Requested" });
-            var clientId = ServerClient(email)._id;
-            var ids = ServerClient(email).Investments.Single(o => o._id == monthly._id).Withdrawals.Select(o => o._id).ToList();
-            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = clientId, investment_id = monthly._id, withdrawal_id = ids[1], status = "Paid", withdrawalMode = "Cash" });
-            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = clientId, investment_id = monthly._id, withdrawal_id = ids[2], status = "Rejected" });
+            var stored = ServerClient(email);
+            var ids = stored.Investments.Single(o => o._id == monthly._id).Withdrawals.Select(o => o._id).ToList();
+            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = stored._id, investment_id = monthly._id, withdrawal_id = ids[1], status = "Paid", withdrawalMode = "Cash" });
+            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = stored._id, investment_id = monthly._id, withdrawal_id = ids[2], status = "Rejected" });
             var phone = Admin("tap Plans");
 
             var screen = phone.Send("tap Monthly");
