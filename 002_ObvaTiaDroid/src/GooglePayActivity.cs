@@ -133,14 +133,23 @@ namespace ObvaTia.Droid
                 var status = data?.GetStringExtra("Status");
                 if (status != null && status.Contains("SUCCESS"))
                 {
-                    if(requestType== "addInvestmentRequest")
+                    try
                     {
-                        await AddInvestment(Convert.ToDecimal(amount), investmentPlan, Convert.ToInt32(investmentPeriod),
-                                        Convert.ToDecimal(yearlyInterestRate), withdrawalSchedule, emailId, nomineeName);
+                        if(requestType== "addInvestmentRequest")
+                        {
+                            await AddInvestment(Convert.ToDecimal(amount), investmentPlan, Convert.ToInt32(investmentPeriod),
+                                            Convert.ToDecimal(yearlyInterestRate), withdrawalSchedule, emailId, nomineeName);
+                        }
+                        else
+                        {
+                            await AddDeposit(investment_id, deposit_id, Convert.ToDecimal(amount), emailId);
+                        }
                     }
-                    else
+                    catch (System.Exception ex)
                     {
-                        await AddDeposit(investment_id, deposit_id, Convert.ToDecimal(amount), emailId);
+                        this.Finish();
+                        await Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close");
+                        return;
                     }
 
                     this.Finish();

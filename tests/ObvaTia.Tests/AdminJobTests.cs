@@ -112,13 +112,18 @@ namespace ObvaTia.Tests
             await Approve(await AdminRest(), email, plan);
             var phone = Admin("tap Plans", "tap J21 Client", "tap Cancel Plan");
 
-            var screen = Do(phone, "type enter settlement amount 4900", "tap NEFT", "type enter reference UTR21", "tap Pay");
+            // A settlement below the interest the plan has earned so far (52.08).
+            var screen = Do(phone, "type enter settlement amount 40", "tap NEFT", "type enter reference UTR21", "tap Pay");
             Assert.StartsWith("== AdminInvestments", screen);
             Assert.Matches(plan.Name + " \\|.*\\| Cancelled", screen);
             var stored = ServerClient(email).Investments.Single();
             var payout = stored.Withdrawals.Single();
-            Assert.Equal(("Cancelled", "Cancellation", "Paid", 4900m, "NEFT", "UTR21"),
+            Assert.Equal(("Cancelled", "Cancellation", "Paid", 40m, "NEFT", "UTR21"),
                 (stored.Status, payout.WithdrawalFor, payout.Status, payout.Amount, payout.WithdrawalMode, payout.Reference));
+            // The client's Withdrawals: a cancelled plan has no balance, so no Withdraw.
+            var clientPhone = new DeviceDriver();
+            Flows.SignIn(clientPhone, email, Password);
+            Assert.Contains("row 1: " + plan.Name + " | 52.08 | 40.00 | 0.00\n", clientPhone.Send("tap Withdrawals"));
         }
 
         [Fact]
@@ -176,6 +181,9 @@ namespace ObvaTia.Tests
             // The app offers no way to start a plan in the past: its start date is moved back on the server.
             var stored = ServerClient(email).Investments.Single(i => i._id == matured._id);
             stored.InvestmentDate = DateTime.UtcNow.Date.AddYears(-1).AddDays(-3);
+            // A rejected interest request, never paid, leaves the balance as it is.
+            await RequestInterest(client, matured);
+            await admin.UpdateWithdrawal(new UpdateWithdrawalRequest { client_id = ServerClient(email)._id, investment_id = matured._id, withdrawal_id = stored.Withdrawals.Single()._id, status = "Rejected" });
             var phone = Admin();
 
             var screen = phone.Send("tap Maturity");
@@ -183,7 +191,7 @@ namespace ObvaTia.Tests
             Assert.DoesNotContain(running.Name, screen);
             Assert.Contains("label: Balance Amount\nlabel: 3,375", phone.Send("tap " + matured.Name));
             Assert.DoesNotContain(matured.Name, Do(phone, "tap Cheque", "type enter reference CHQ24", "tap Pay"));
-            var payout = stored.Withdrawals.Single();
+            var payout = stored.Withdrawals.Last();
             Assert.Equal(("Closed", "Maturity", "Paid", 3375m, "Cheque", "CHQ24"),
                 (stored.Status, payout.WithdrawalFor, payout.Status, payout.Amount, payout.WithdrawalMode, payout.Reference));
         }

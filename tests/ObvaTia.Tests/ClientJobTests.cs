@@ -131,6 +131,10 @@ namespace ObvaTia.Tests
                 Assert.Empty(ServerClient(email).Investments);
 
                 GPayApp.Install("SUCCESS");
+                // Paid, but the server can't be reached to record it: an alert, not a crash.
+                screen = Offline(phone, "tap Close", "tap Pay by GPay");
+                Assert.Contains("alert: Error: Connection refused", screen);
+                Assert.DoesNotContain("app crashed", screen);
                 Assert.Contains("alert: Success: Payment successful.", Do(phone, "tap Close", "tap Pay by GPay"));
                 Assert.Contains("am=1000", GPayApp.Requests.Last());
                 var plan = ServerClient(email).Investments.Single();
@@ -292,7 +296,10 @@ namespace ObvaTia.Tests
             phone.Send("tap OK");
             var code = ServerClient(referrer).ClientCode;
 
-            var screen = phone.Send("tap Referral");
+            var screen = Offline(phone, "tap Referral");
+            Assert.Contains("alert: Error: Connection refused", screen);
+            Assert.DoesNotContain("app crashed", screen);
+            screen = Do(phone, "tap Close", "tap Referral");
             Assert.Contains("label: My Client Code\nlabel: " + ServerClient(email).ClientCode, screen);
             Assert.Contains("event: shared ObvaTia: Hi there!", phone.Send("tap Share"));
             Assert.Contains("alert: Error: Invalid Referral Code.", Do(phone, "type Referred by client code 99999", "tap Save"));

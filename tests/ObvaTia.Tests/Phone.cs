@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Text.RegularExpressions;
 using System.Threading;
 using Microsoft.AspNetCore.Builder;
@@ -82,6 +84,31 @@ namespace ObvaTia.Tests
         }
 
         protected Stubs.Server.Client ServerClient(string email) => Store.FindByEmail(email);
+
+        /// <summary>A port of 127.0.0.1 that nothing listens on.</summary>
+        internal static int ClosedPort()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>Sends each line with the app pointed at a closed port, as with the network down; returns the last screen.</summary>
+        internal static string Offline(DeviceDriver phone, params string[] lines)
+        {
+            var server = AppSetting.BASE_URL;
+            AppSetting.BASE_URL = "http://127.0.0.1:" + ClosedPort();
+            try
+            {
+                return Do(phone, lines);
+            }
+            finally
+            {
+                AppSetting.BASE_URL = server;
+            }
+        }
 
         protected string LastOtp(string email) => Regex.Matches(Fixture.ConsoleText, "OTP for " + Regex.Escape(email) + ": (\\d{6})").Last().Groups[1].Value;
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using ObvaTia.Data;
@@ -94,26 +93,29 @@ namespace ObvaTia.Tests
         [InlineData(500, "", "")]
         public async Task RestService_FailedReply_ThrowsTheMessageItsBodyGives(int status, string body, string message)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            var port = ClosedPort();
             using var listener = new HttpListener();
             listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
             listener.Start();
             var reply = Task.Run(async () =>
             {
-                var context = await listener.GetContextAsync();
-                var bytes = Encoding.UTF8.GetBytes(body);
-                context.Response.StatusCode = status;
-                await context.Response.OutputStream.WriteAsync(bytes);
-                context.Response.Close();
+                for (var i = 0; i < 2; i++)
+                {
+                    var context = await listener.GetContextAsync();
+                    var bytes = Encoding.UTF8.GetBytes(body);
+                    context.Response.StatusCode = status;
+                    await context.Response.OutputStream.WriteAsync(bytes);
+                    context.Response.Close();
+                }
             });
             var server = AppSetting.BASE_URL;
             AppSetting.BASE_URL = "http://127.0.0.1:" + port;
             try
             {
                 var error = await Assert.ThrowsAnyAsync<Exception>(() => new RestService().GetCompanyAsync());
+                Assert.Equal(message, error.Message);
+                // An admin's update (here a deposit's) fails the same way, so its page stays and alerts.
+                error = await Assert.ThrowsAnyAsync<Exception>(() => new RestService().UpdateDeposit(new UpdateDepositRequest()));
                 Assert.Equal(message, error.Message);
                 await reply;
             }

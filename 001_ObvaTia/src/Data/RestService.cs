@@ -391,8 +391,8 @@ namespace ObvaTia.Data
                 var content = new StringContent(JsonConvert.SerializeObject(updateDepositRequest), Encoding.UTF8, "application/json");
                 var request = new HttpRequestMessage { RequestUri = uri, Method = HttpMethod.Put, Content = content };
                 request.Headers.TryAddWithoutValidation("Authorization", _token);
-                // The response is discarded, so server errors are not surfaced to callers.
                 HttpResponseMessage response = await httpClient.SendAsync(request);
+                await handleResponse<Client>(response);
             }
             catch (Exception e)
             {
@@ -431,8 +431,8 @@ namespace ObvaTia.Data
                 var content = new StringContent(JsonConvert.SerializeObject(updateWithdrawalRequest), Encoding.UTF8, "application/json");
                 var request = new HttpRequestMessage { RequestUri = uri, Method = HttpMethod.Put, Content = content };
                 request.Headers.TryAddWithoutValidation("Authorization", _token);
-                // The response is discarded, so a non-success status passes silently.
                 HttpResponseMessage response = await httpClient.SendAsync(request);
+                await handleResponse<Client>(response);
             }
             catch (Exception e)
             {
@@ -463,7 +463,7 @@ namespace ObvaTia.Data
         }
 
         /// <summary>
-        /// Same endpoint as UpdateReferral, but it keeps the cached client and ignores the reply.
+        /// Same endpoint as UpdateReferral, but it keeps the cached client.
         /// </summary>
         public async Task UpdateAdminReferral(UpdateReferralRequest updateReferralRequest)
         {
@@ -476,6 +476,7 @@ namespace ObvaTia.Data
                 var request = new HttpRequestMessage { RequestUri = uri, Method = HttpMethod.Put, Content = content };
                 request.Headers.TryAddWithoutValidation("Authorization", _token);
                 HttpResponseMessage response = await httpClient.SendAsync(request);
+                await handleResponse<Client>(response);
             }
             catch (Exception e)
             {
@@ -492,8 +493,8 @@ namespace ObvaTia.Data
                 var content = new StringContent(JsonConvert.SerializeObject(updateMaturityRequest), Encoding.UTF8, "application/json");
                 var request = new HttpRequestMessage { RequestUri = uri, Method = HttpMethod.Put, Content = content };
                 request.Headers.TryAddWithoutValidation("Authorization", _token);
-                // The response is discarded here as well.
                 HttpResponseMessage response = await httpClient.SendAsync(request);
+                await handleResponse<Client>(response);
             }
             catch (Exception e)
             {
@@ -521,7 +522,7 @@ namespace ObvaTia.Data
             // With no file, only the metadata fields are posted.
             if(mediaFile != null)
             {
-                var sourceStream = mediaFile.GetStream();
+                using var sourceStream = mediaFile.GetStream();
                 var content = new ByteArrayContent(GetBytes(sourceStream));
                 content.Headers.ContentType = System.Net.Http.Headers.MediaTypeHeaderValue.Parse("multipart/form-data");
                 // Every upload goes under the same file name, whatever the media type.

@@ -42,9 +42,7 @@ namespace ObvaTia.ViewModels
             }
             catch (Exception ex)
             {
-                // Waits synchronously on the alert, so construction does not finish until the
-                // dialog is closed.
-                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close").Wait();
+                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close");
             }
         }
     }

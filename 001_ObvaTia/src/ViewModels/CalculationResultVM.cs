@@ -51,7 +51,7 @@ namespace ObvaTia.ViewModels
             }
             catch (Exception ex)
             {
-                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close").Wait();
+                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close");
             }            
         }
     }

@@ -44,7 +44,17 @@ namespace ObvaTia.ViewModels
         {
             get
             {
-                return _tapCommand ?? (_tapCommand = new Command(async (obj) => { await TapAction(obj); }));
+                return _tapCommand ?? (_tapCommand = new Command(async (obj) =>
+                {
+                    try
+                    {
+                        await TapAction(obj);
+                    }
+                    catch (Exception ex)
+                    {
+                        await Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close");
+                    }
+                }));
             }
         }
 
@@ -88,7 +98,7 @@ namespace ObvaTia.ViewModels
             }
             catch (Exception ex)
             {
-                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close").Wait();
+                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close");
             }            
         }
 

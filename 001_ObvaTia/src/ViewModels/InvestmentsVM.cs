@@ -103,7 +103,7 @@ namespace ObvaTia.ViewModels
             }
             catch (Exception ex)
             {
-                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close").Wait();
+                Application.Current.MainPage.DisplayAlert("Error", ex.Message, "Close");
             }
         }
 

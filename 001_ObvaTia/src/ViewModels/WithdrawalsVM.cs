@@ -51,7 +51,7 @@ namespace ObvaTia.ViewModels
                     Interest = accumulatedInterest,
                     BalanceInterest = balance,
                     Paid = paid,
-                    CanRequest = accumulatedInterest > paid && !investment.Withdrawals.Any(o => o.Status == "Requested")
+                    CanRequest = balance > 0 && !investment.Withdrawals.Any(o => o.Status == "Requested")
 
                 });
             }

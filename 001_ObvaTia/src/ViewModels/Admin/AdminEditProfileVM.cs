@@ -56,7 +56,7 @@ namespace ObvaTia.ViewModels.Admin
             try
             {
                 _navigation = navigation;
-                // Blocks on .Result. On failure an alert is shown with .Wait() and the page still
+                // Blocks on .Result. On failure an alert is shown and the page still
                 // opens with Client unset.
                 loginClient = App.RestService.GetClientAsync().Result;
                 ProfileName = loginClient.ProfileName;
@@ -65,7 +65,7 @@ namespace ObvaTia.ViewModels.Admin
             catch (Exception e)
             {
                 Application.Current.MainPage.DisplayAlert("Error", e.Message,
-                    "Close").Wait();
+                    "Close");
             }
         }
 

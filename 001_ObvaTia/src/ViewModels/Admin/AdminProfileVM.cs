@@ -34,7 +34,7 @@ namespace ObvaTia.ViewModels.Admin
             catch (Exception e)
             {
                 Application.Current.MainPage.DisplayAlert("Error", e.Message,
-                    "Close").Wait();
+                    "Close");
             }
         }
 

@@ -66,11 +66,11 @@ namespace ObvaTia.Views.Admin
                     var calc = svc.Calculate();
                     var maturityDate = calc.MaturityWithdrawal.MaturityDate;
                     var maturityAmount = calc.MaturityWithdrawal.Amount;
-                    // Only Paid or Rejected withdrawals reduce the balance; other statuses are not
+                    // Only Paid withdrawals reduce the balance; other statuses are not
                     // subtracted. For example, maturity 10,000 with 3,000 paid and 1,000 rejected
-                    // leaves 6,000.
+                    // leaves 7,000.
                     var withdrawalAmount = investment.Withdrawals
-                        .Where(o => (o.Status == "Paid") || (o.Status == "Rejected"))
+                        .Where(o => (o.Status == "Paid"))
                         .Sum(o => o.Amount);
 
                     // Only active investments whose maturity date is already past are listed. The

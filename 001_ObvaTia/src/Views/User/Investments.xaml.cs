@@ -24,6 +24,8 @@ namespace ObvaTia.Views.User
         async void OnItemSelected(object sender, SelectedItemChangedEventArgs e)
         {
             var item = e.SelectedItem as InvestmentItem;
+            if (item == null)
+                return;
             // Tapping a row opens that investment's detail page, keyed by its id.
             await Navigation.PushAsync(new ShowInvestment(item.InvestmentId));
         }

@@ -159,6 +159,7 @@ namespace ObvaTia.Views.User
             catch (Exception ex)
             {
                 Console.WriteLine("EXCEPTION HERE =: " + ex);
+                await this.DisplayAlert("Error", ex.Message, "Close");
                 return null;
             }
         }
@@ -295,7 +296,7 @@ namespace ObvaTia.Views.User
             }
 
             // The blob is uploaded from the file's own stream, not from the image shown on screen.
-            Stream fileStream = this._mediaFile.GetStream();
+            using Stream fileStream = this._mediaFile.GetStream();
             CloudStorageAccount storageAccount = CloudStorageAccount.Parse("DefaultEndpointsProtocol=https;AccountName=<storage-account-name>;AccountKey=<storage-account-key>;EndpointSuffix=core.windows.net");
 
             CloudBlobClient blobClient = storageAccount.CreateCloudBlobClient();
