@@ -96,8 +96,8 @@ namespace StandIn
             return (error == null ? "" : "! " + error + "\n") + (idle ? "" : "! the app is still busy\n") + text;
         }
 
-        // Runs on the UI thread as a real touch would; when that thread is blocked (an alert
-        // waited for with .Wait(), or hung), the device acts from its own thread.
+        // Runs on the UI thread as a real touch would; when that thread stays blocked past the
+        // idle timeout, the device acts from its own thread.
         static T OnMain<T>(Func<T> func)
         {
             var result = default(T);
@@ -121,7 +121,7 @@ namespace StandIn
             while (!done.Wait(100))
             {
                 var waited = DateTime.UtcNow - start;
-                if ((MainLooper.BlockedOnUser && waited.TotalSeconds > 0.5) || waited > IdleTimeout)
+                if (waited > IdleTimeout)
                 {
                     // Either the UI thread never got to it, or it runs it and is stuck there.
                     return Interlocked.Exchange(ref taken, 1) == 0 ? func() : result;

@@ -27,7 +27,6 @@ namespace StandIn
                 {
                     Alerts.Add(alert);
                 }
-                MainLooper.AlertShown();
             });
             MainLooper.AlertsOpen = () =>
             {

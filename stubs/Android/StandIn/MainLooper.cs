@@ -15,8 +15,6 @@ namespace StandIn
         static LooperContext _context = new LooperContext();
         static int _requests;
         static long _ticks;
-        static long _item;
-        static long _alertItem = -1;
         static DateTime _requestStopped = DateTime.MinValue;
         static HttpRequestCounter _counter;
 
@@ -24,18 +22,6 @@ namespace StandIn
         public static Func<int> AlertsOpen { get; set; } = () => 0;
 
         public static bool IsMainThread => Thread.CurrentThread == _thread;
-
-        /// <summary>True while the UI thread stays in the work that opened an alert: it waits for the user (.Wait()).</summary>
-        public static bool BlockedOnUser => _running && _alertItem == _item && AlertsOpen() > 0;
-
-        /// <summary>Called when an alert opens: the UI thread's current work may now wait for the user.</summary>
-        public static void AlertShown()
-        {
-            if (IsMainThread)
-            {
-                _alertItem = _item;
-            }
-        }
 
         /// <summary>
         /// A newly started app: async handlers that earlier apps left waiting (for an alert no one
@@ -104,10 +90,6 @@ namespace StandIn
         {
             lock (_lock)
             {
-                if (BlockedOnUser)
-                {
-                    return true;
-                }
                 // A finished request's continuation is posted a moment after its end.
                 if (_queue.Count > 0 || Volatile.Read(ref _requests) > 0 || DateTime.UtcNow - _requestStopped < TimeSpan.FromMilliseconds(200))
                 {
@@ -131,7 +113,6 @@ namespace StandIn
                     }
                     action = _queue.Dequeue();
                     _running = true;
-                    _item++;
                     _requestStopped = DateTime.MinValue;
                 }
                 try
