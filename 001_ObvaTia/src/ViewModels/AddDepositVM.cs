@@ -44,10 +44,10 @@ namespace ObvaTia.ViewModels
 
         private readonly INavigation _navigation;
 
-        public AddDepositVM(INavigation navigation, string _investmentId)
+        public AddDepositVM(INavigation navigation, string investmentId)
         {
             _navigation = navigation;
-            this._investmentId = _investmentId;
+            _investmentId = investmentId;
             // Blocks on the client fetch; there is no catch here, so a failure throws out of the
             // constructor.
             _client = App.RestService.GetClientAsync().Result;
@@ -55,7 +55,7 @@ namespace ObvaTia.ViewModels
 
             // Matches by _id among the client's own investments; if none matches, _investment is
             // null and the next line throws.
-            _investment = _client.Investments.FirstOrDefault(o => o._id == this._investmentId);
+            _investment = _client.Investments.FirstOrDefault(o => o._id == _investmentId);
             InvestmentName = _investment.Name;
 
             Deposits = GetDeposits(_investment);

@@ -161,8 +161,8 @@ namespace ObvaTia.ViewModels
         /// </summary>
         async void CalculateAction()
         {
-            string validate = Validate();
-            if (string.IsNullOrEmpty(validate))
+            string errorMsg = Validate();
+            if (string.IsNullOrEmpty(errorMsg))
             {
                 CalculationService calculationService = new CalculationService(new Investment
                 {
@@ -181,7 +181,7 @@ namespace ObvaTia.ViewModels
             }
             else
             {
-                await Application.Current.MainPage.DisplayAlert("Error", validate, "Close");
+                await Application.Current.MainPage.DisplayAlert("Error", errorMsg, "Close");
             }
         }
     }

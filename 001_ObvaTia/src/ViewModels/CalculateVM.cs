@@ -134,8 +134,8 @@ namespace ObvaTia.ViewModels
                        
             // Blocks on the client request with .Result; nothing here catches a failure, so an
             // error from the request escapes the constructor.
-            Client clientService = App.RestService.GetClientAsync().Result;
-            ProfileName = clientService.ProfileName;
+            Client client = App.RestService.GetClientAsync().Result;
+            ProfileName = client.ProfileName;
             // Starts on the monthly plan, so the 500 minimum applies until the user switches to
             // yearly.
             InvestmentPlan = "Monthly";
@@ -217,9 +217,8 @@ namespace ObvaTia.ViewModels
                 };
 
                 CalculationService calc = new CalculationService(investment);
-                CalculationOutput calculationOutput = calc.Calculate();
 
-                await _navigation.PushAsync(new CalculationResult(calculationOutput));
+                await _navigation.PushAsync(new CalculationResult(calc.Calculate()));
             }
             else
             {

@@ -252,13 +252,12 @@ namespace ObvaTia.ViewModels
             }
         }
 
-        public async Task HandlePayment(string failuerMessage, string successMessage)
+        public async Task HandlePayment(string failuerMessage, string paymentId)
         {
             if (string.IsNullOrWhiteSpace(failuerMessage))
             {
                 try
                 {
-                    string paymentId = successMessage;
                     if (_addInvestmentRequest != null)
                     {
                         await AddInvestment("Online", paymentId, "Active", "Paid", string.Empty, string.Empty);
@@ -387,7 +386,6 @@ namespace ObvaTia.ViewModels
             _addDepositRequest.status = status;
             _addDepositRequest.reference = reference;
             _addDepositRequest.payment_id = payment_id;
-            _addDepositRequest.reference = reference;
             _addDepositRequest.action = action;
             await App.RestService.AddDeposit(_addDepositRequest);
         }

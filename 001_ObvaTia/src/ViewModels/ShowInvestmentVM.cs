@@ -9,7 +9,7 @@ namespace ObvaTia.ViewModels
     public class ShowInvestmentVM : BaseVM
     {
         readonly INavigation _navigation;
-        public string _investmentId { get; set; }
+        public string InvestmentId { get; set; }
         public Investment Investment { get; set; }
 
         public decimal TotalDeposit { get; set; }
@@ -29,14 +29,14 @@ namespace ObvaTia.ViewModels
         public ShowInvestmentVM(INavigation navigation, string investmentId)
         {
             _navigation = navigation;
-            _investmentId = investmentId;
+            InvestmentId = investmentId;
             // Blocks the calling thread until the client is fetched; the view model is built
             // synchronously, so every later field depends on this result.
             var client = App.RestService.GetClientAsync().Result;
             this.ProfileName = client.ProfileName;
             // Yields null when no investment matches the id, and the calculation below then
             // receives null.
-            Investment = client.Investments.FirstOrDefault(o => o._id == _investmentId);
+            Investment = client.Investments.FirstOrDefault(o => o._id == InvestmentId);
             CalculationService cs = new CalculationService(Investment);
             var output = cs.Calculate();
             TotalDeposit = output.EarnedInterests.Sum(o => o.DepositAmount);

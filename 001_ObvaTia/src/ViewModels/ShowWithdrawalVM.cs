@@ -9,7 +9,7 @@ namespace ObvaTia.ViewModels
     public class ShowWithdrawalVM : BaseVM
     {
         readonly INavigation _navigation;
-        private readonly string InvestmentId;
+        private readonly string _investmentId;
         Investment Investment { get; set; }
         public ObservableCollection<Withdrawal> Withdrawals { get; set; }
         public ObservableCollection<InterestScheduleItem> InterestScheduleItems { get; set; }
@@ -81,15 +81,15 @@ namespace ObvaTia.ViewModels
         }));
 
 
-        public ShowWithdrawalVM(INavigation navigation, string _investmentId)
+        public ShowWithdrawalVM(INavigation navigation, string investmentId)
         {
             _navigation = navigation;
-            InvestmentId = _investmentId;
+            _investmentId = investmentId;
             // Waits synchronously for the client so the investment can be looked up before the
             // screen binds.
             var client = App.RestService.GetClientAsync().Result;
             this.ProfileName = client.ProfileName;
-            Investment = client.Investments.FirstOrDefault(o => o._id == InvestmentId);
+            Investment = client.Investments.FirstOrDefault(o => o._id == _investmentId);
             // Assumes the id matches one of the client's investments; a miss leaves Investment
             // null and this line throws.
             InvestmentName = Investment.Name; 
@@ -111,12 +111,12 @@ namespace ObvaTia.ViewModels
         /// </summary>
         ObservableCollection<Withdrawal> GetWithdrawals(Investment investment)
         {
-            ObservableCollection<Withdrawal> _withdrawals = new ObservableCollection<Withdrawal>();
+            ObservableCollection<Withdrawal> withdrawals = new ObservableCollection<Withdrawal>();
             foreach (var item in investment.Withdrawals)
             {
-                _withdrawals.Add(item);
+                withdrawals.Add(item);
             }
-            return _withdrawals;
+            return withdrawals;
         }
     }
 }

@@ -79,8 +79,7 @@ namespace ObvaTia.ViewModels.Admin
             // The interest accrued so far is computed when the screen opens, so the admin can
             // compare it with the requested amount.
             CalculationService cs = new CalculationService(withdrawalRequest.Investment);
-            var schedule = cs.GetInterestSchedule();
-            AccumulatedInterest = schedule.AccumulatedInterest;
+            AccumulatedInterest = cs.GetInterestSchedule().AccumulatedInterest;
         }
 
         private async void ApproveAction()
