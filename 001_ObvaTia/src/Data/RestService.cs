@@ -325,7 +325,7 @@ namespace ObvaTia.Data
                 var content = new StringContent(JsonConvert.SerializeObject(updateProfileRequest), Encoding.UTF8, "application/json");
                 var request = new HttpRequestMessage { RequestUri = uri, Method = HttpMethod.Put, Content = content };
                 request.Headers.TryAddWithoutValidation("Authorization", _token);
-                HttpResponseMessage response = await httpClient.SendAsync(request);
+                await httpClient.SendAsync(request);
             }
             catch (Exception e)
             {
@@ -335,8 +335,7 @@ namespace ObvaTia.Data
 
         public async Task UpdateReferredBy(int referredBy,string emailId)
         {
-            // Path is built from a literal segment equal to the CLIENTS constant.
-            Uri uri = new Uri(AppSetting.BASE_URL + "/clients/" + _client._id + "/referredBy");
+            Uri uri = new Uri(AppSetting.BASE_URL + "/" + CLIENTS + "/" + _client._id + "/referredBy");
 
             try
             {
@@ -484,13 +483,13 @@ namespace ObvaTia.Data
             }
         }
 
-        public async Task UpdateInvestment(UpdateInvestmentRequest updateMaturityRequest)
+        public async Task UpdateInvestment(UpdateInvestmentRequest updateInvestmentRequest)
         {
-            Uri uri = new Uri(AppSetting.BASE_URL + "/" + CLIENTS + "/" + updateMaturityRequest.client_id + "/"
-                + INVESTMENTS + "/" + updateMaturityRequest.investment_id);
+            Uri uri = new Uri(AppSetting.BASE_URL + "/" + CLIENTS + "/" + updateInvestmentRequest.client_id + "/"
+                + INVESTMENTS + "/" + updateInvestmentRequest.investment_id);
             try
             {
-                var content = new StringContent(JsonConvert.SerializeObject(updateMaturityRequest), Encoding.UTF8, "application/json");
+                var content = new StringContent(JsonConvert.SerializeObject(updateInvestmentRequest), Encoding.UTF8, "application/json");
                 var request = new HttpRequestMessage { RequestUri = uri, Method = HttpMethod.Put, Content = content };
                 request.Headers.TryAddWithoutValidation("Authorization", _token);
                 HttpResponseMessage response = await httpClient.SendAsync(request);
