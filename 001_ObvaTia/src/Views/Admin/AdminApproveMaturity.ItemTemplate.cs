@@ -7,10 +7,9 @@ namespace ObvaTia.Views.Admin
 {
     public partial class AdminApproveMaturity
     {
-        private sealed partial class WithdrawalItemTemplate
+        private sealed class WithdrawalItemTemplate
         {
             internal object[] parentValues;
-            internal AdminApproveMaturity root;
 
             /// <summary>
             /// Builds one list row in code. The columns are amount, withdrawal mode, status and
@@ -37,9 +36,9 @@ namespace ObvaTia.Views.Admin
                     HorizontalOptions = LayoutOptions.FillAndExpand,
                     VerticalOptions = LayoutOptions.Start
                 };
-                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
-                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
-                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
+                grid.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Star });
                 // The three star columns share what is left after the fixed 80-unit date column.
                 // For example, a 380-unit-wide row gives each star column 100.
                 grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(80) });

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using ObvaTia.CustomRenderer;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
 
 namespace ObvaTia.Views.Admin
@@ -121,17 +120,14 @@ namespace ObvaTia.Views.Admin
                 Header = ""
             };
             Grid.SetRow(listView, 2);
-            listView.SetBinding(ItemsView<Cell>.ItemsSourceProperty, "MaturityRequest.Investment.Withdrawals");
+            listView.SetBinding(ListView.ItemsSourceProperty, "MaturityRequest.Investment.Withdrawals");
 
-            listView.HeaderTemplate = CreateMaturityHeaderTemplate();
+            listView.HeaderTemplate = CreateListHeaderTemplate();
 
-            var itemTemplate = new DataTemplate();
-            ((IDataTemplate)itemTemplate).LoadTemplate = new WithdrawalItemTemplate
+            listView.ItemTemplate = new DataTemplate(new WithdrawalItemTemplate
             {
-                parentValues = new object[] { itemTemplate, listView, grid, this },
-                root = this
-            }.LoadDataTemplate;
-            listView.ItemTemplate = itemTemplate;
+                parentValues = new object[] { listView, grid, this }
+            }.LoadDataTemplate);
             grid.Children.Add(listView);
 
             var paymentGrid = new Grid();

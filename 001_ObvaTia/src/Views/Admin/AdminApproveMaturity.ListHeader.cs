@@ -5,7 +5,7 @@ namespace ObvaTia.Views.Admin
 {
     public partial class AdminApproveMaturity : ContentPage
     {
-        private DataTemplate CreateMaturityHeaderTemplate()
+        private DataTemplate CreateListHeaderTemplate()
         {
             // The factory runs once per header instance, so each header gets its own new Grid and
             // Labels instead of sharing views.

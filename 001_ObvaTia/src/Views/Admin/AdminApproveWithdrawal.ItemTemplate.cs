@@ -1,8 +1,9 @@
+using System.Collections.Generic;
 using Xamarin.Forms;
 
 namespace ObvaTia.Views.Admin {
-    public partial class AdminApproveWithdrawal : global::Xamarin.Forms.ContentPage {
-		private sealed partial class WithdrawalItemTemplate {
+    public partial class AdminApproveWithdrawal : ContentPage {
+		private sealed class WithdrawalItemTemplate {
 			internal object[] parentValues;
 
 			internal object LoadDataTemplate() {
@@ -94,7 +95,7 @@ namespace ObvaTia.Views.Admin {
 				}
 				if (Application.Current != null && Application.Current.Resources != null && Application.Current.Resources.TryGetValue(key, out var currentValue))
 					return currentValue;
-				throw new global::System.Collections.Generic.KeyNotFoundException("StaticResource not found for key " + key);
+				throw new KeyNotFoundException("StaticResource not found for key " + key);
 			}
 		}
     }

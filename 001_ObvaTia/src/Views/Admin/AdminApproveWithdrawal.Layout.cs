@@ -21,7 +21,7 @@ namespace ObvaTia.Views.Admin
 
             BackgroundColor = Color.White;
 
-            var lblTitle = new Label
+            var titleLabel = new Label
             {
                 Text = "Approve Withdrawal",
                 HorizontalOptions = LayoutOptions.StartAndExpand,
@@ -29,7 +29,7 @@ namespace ObvaTia.Views.Admin
                 FontAttributes = FontAttributes.Bold,
                 TextColor = Color.Black
             };
-            Xamarin.Forms.NavigationPage.SetTitleView(this, lblTitle);
+            NavigationPage.SetTitleView(this, titleLabel);
 
             var profileItem = new ToolbarItem();
             profileItem.SetBinding(MenuItem.TextProperty, "ProfileName");

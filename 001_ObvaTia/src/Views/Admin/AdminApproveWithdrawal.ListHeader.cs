@@ -9,10 +9,10 @@ namespace ObvaTia.Views.Admin
 			// The factory runs once per header instantiation, so each header gets fresh labels,
 			// grid and frame; views cannot be shared between parents.
 			return new DataTemplate (() => {
-				Label amountLabel = CreateListHeaderLabel ("Amount", 0);
-				Label modeLabel = CreateListHeaderLabel ("Mode", 1);
-				Label statusLabel = CreateListHeaderLabel ("Status", 2);
-				Label dateLabel = CreateListHeaderLabel ("Date", 3);
+				Label amountLabel = CreateHeaderLabel ("Amount", 0);
+				Label modeLabel = CreateHeaderLabel ("Mode", 1);
+				Label statusLabel = CreateHeaderLabel ("Status", 2);
+				Label dateLabel = CreateHeaderLabel ("Date", 3);
 
 				Grid headerGrid = new Grid {
 					HeightRequest = 30,
@@ -22,13 +22,13 @@ namespace ObvaTia.Views.Admin
 						new ColumnDefinition {
 							// Three equal star columns split whatever width remains after the
 							// fixed 80-unit date column; on a 320-wide grid each gets 80.
-							Width = new GridLength (1, GridUnitType.Star)
+							Width = GridLength.Star
 						},
 						new ColumnDefinition {
-							Width = new GridLength (1, GridUnitType.Star)
+							Width = GridLength.Star
 						},
 						new ColumnDefinition {
-							Width = new GridLength (1, GridUnitType.Star)
+							Width = GridLength.Star
 						},
 						new ColumnDefinition {
 							Width = new GridLength (80)
@@ -55,17 +55,17 @@ namespace ObvaTia.Views.Admin
 			});
 		}
 
-		private Label CreateListHeaderLabel (string text, int column)
+		private Label CreateHeaderLabel (string text, int column)
 		{
 			Label label = new Label {
-				Style = FindListHeaderStyle (),
+				Style = GetListHeaderStyle (),
 				Text = text
 			};
 			Grid.SetColumn (label, column);
 			return label;
 		}
 
-		private Style FindListHeaderStyle ()
+		private Style GetListHeaderStyle ()
 		{
 			object style;
 			// A resource that is not a Style also yields null through the as cast.

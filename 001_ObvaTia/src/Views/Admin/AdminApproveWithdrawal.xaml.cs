@@ -9,9 +9,9 @@ namespace ObvaTia.Views.Admin
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class AdminApproveWithdrawal : ContentPage
     {
-        ObvaTia.ViewModels.Admin.WithdrawalRequest _withdrawalRequest;
+        WithdrawalRequest _withdrawalRequest;
 
-        public AdminApproveWithdrawal(ViewModels.Admin.WithdrawalRequest withdrawalRequest)
+        public AdminApproveWithdrawal(WithdrawalRequest withdrawalRequest)
         {
             InitializeComponent();
             _withdrawalRequest = withdrawalRequest;

@@ -6,7 +6,7 @@ namespace ObvaTia.Views.Admin
 {
     public partial class AdminCancelPlan : ContentPage
     {
-        private sealed partial class PlanItemTemplate
+        private sealed class WithdrawalItemTemplate
         {
             internal object[] parentValues;
 
@@ -31,63 +31,63 @@ namespace ObvaTia.Views.Admin
                     }
                 };
 
-                StackLayout stackLayout = new StackLayout
+                StackLayout amountStack = new StackLayout
                 {
                     Orientation = StackOrientation.Horizontal,
                     HorizontalOptions = LayoutOptions.Center
                 };
-                Grid.SetColumn(stackLayout, 0);
+                Grid.SetColumn(amountStack, 0);
 
                 // Glyph is drawn from the solid icon font, so it only renders when
                 // FontAwesomeSolid resolves to that font.
-                Label custType = new Label
+                Label currencyIcon = new Label
                 {
                     Style = (Style)FindResource("ListItemStyle"),
                     Text = "\uF156",
                     FontFamily = (string)FindResource("FontAwesomeSolid")
                 };
-                stackLayout.Children.Add(custType);
+                amountStack.Children.Add(currencyIcon);
 
-                Label amount = new Label
+                Label amountLabel = new Label
                 {
                     Style = (Style)FindResource("ListItemStyle"),
                     FontAttributes = FontAttributes.Bold
                 };
                 // N2 formats with two decimals and group separators of the current culture, e.g.
                 // 1234.5 shows as 1,234.50.
-                amount.SetBinding(Label.TextProperty, new Binding("Amount", stringFormat: "{0:N2}"));
-                stackLayout.Children.Add(amount);
+                amountLabel.SetBinding(Label.TextProperty, new Binding("Amount", stringFormat: "{0:N2}"));
+                amountStack.Children.Add(amountLabel);
 
-                grid.Children.Add(stackLayout);
+                grid.Children.Add(amountStack);
 
-                Label withdrawal = new Label
+                Label modeLabel = new Label
                 {
                     Style = (Style)FindResource("ListItemStyle")
                 };
-                Grid.SetColumn(withdrawal, 1);
-                withdrawal.SetBinding(Label.TextProperty, new Binding("WithdrawalMode"));
-                grid.Children.Add(withdrawal);
+                Grid.SetColumn(modeLabel, 1);
+                modeLabel.SetBinding(Label.TextProperty, new Binding("WithdrawalMode"));
+                grid.Children.Add(modeLabel);
 
-                Label status = new Label
+                Label statusLabel = new Label
                 {
                     Style = (Style)FindResource("ListItemStyle")
                 };
-                Grid.SetColumn(status, 2);
-                status.SetBinding(Label.TextProperty, new Binding("Status"));
-                grid.Children.Add(status);
+                Grid.SetColumn(statusLabel, 2);
+                statusLabel.SetBinding(Label.TextProperty, new Binding("Status"));
+                grid.Children.Add(statusLabel);
 
-                Label custDate = new Label
+                Label updatedOnLabel = new Label
                 {
                     Style = (Style)FindResource("ListItemStyle")
                 };
-                Grid.SetColumn(custDate, 3);
+                Grid.SetColumn(updatedOnLabel, 3);
                 // The converter runs before the format, so the date shown is the local day, which
                 // can differ from the UTC day near midnight.
-                custDate.SetBinding(Label.TextProperty, new Binding(
+                updatedOnLabel.SetBinding(Label.TextProperty, new Binding(
                     "UpdatedOn",
                     converter: (IValueConverter)FindResource("UtcToLocalConverter"),
                     stringFormat: "{0:dd-MMM-yyyy}"));
-                grid.Children.Add(custDate);
+                grid.Children.Add(updatedOnLabel);
 
                 // Each value is 240/255, giving a light grey border.
                 Frame frame = new Frame
@@ -100,11 +100,10 @@ namespace ObvaTia.Views.Admin
                     Content = grid
                 };
 
-                ViewCell viewCell = new ViewCell
+                return new ViewCell
                 {
                     View = frame
                 };
-                return viewCell;
             }
 
             /// <summary>

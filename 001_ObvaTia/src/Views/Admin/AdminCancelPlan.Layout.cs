@@ -65,7 +65,7 @@ namespace ObvaTia.Views.Admin
                 CornerRadius = 5,
                 Padding = new Thickness(0),
                 VerticalOptions = LayoutOptions.Start,
-                BorderColor = Resource<Color>("TertiaryLight")
+                BorderColor = GetResource<Color>("TertiaryLight")
             };
             Grid.SetRow(detailsFrame, 0);
 
@@ -90,14 +90,14 @@ namespace ObvaTia.Views.Admin
                 };
                 Grid.SetRow(cell, row);
                 Grid.SetColumn(cell, column);
-                cell.Children.Add(new Label { Text = caption, Style = Resource<Style>("ProfileLabelStyle") });
+                cell.Children.Add(new Label { Text = caption, Style = GetResource<Style>("ProfileLabelStyle") });
                 detailsGrid.Children.Add(cell);
                 return cell;
             }
 
             Label CreateValueLabel(string path, string format, bool expand)
             {
-                var valueLabel = new Label { Style = Resource<Style>("ProfileValueStyle") };
+                var valueLabel = new Label { Style = GetResource<Style>("ProfileValueStyle") };
                 valueLabel.SetBinding(Label.TextProperty, new Binding(path, stringFormat: format));
                 if (expand)
                     valueLabel.HorizontalOptions = LayoutOptions.StartAndExpand;
@@ -122,9 +122,9 @@ namespace ObvaTia.Views.Admin
             depositRow.Children.Add(new Label
             {
                 Margin = new Thickness(0, 2, 0, 0),
-                Style = Resource<Style>("ProfileValueStyle"),
+                Style = GetResource<Style>("ProfileValueStyle"),
                 Text = "\uF156",
-                FontFamily = Resource<string>("FontAwesomeSolid")
+                FontFamily = GetResource<string>("FontAwesomeSolid")
             });
             depositRow.Children.Add(CreateValueLabel("CancellationRequest.Investment.DepositAmount", "{0:N0}", false));
             depositCell.Children.Add(depositRow);
@@ -136,7 +136,7 @@ namespace ObvaTia.Views.Admin
             var withdrawalsLabel = new Label
             {
                 Text = "Withdrawals:",
-                TextColor = Resource<Color>("Secondary"),
+                TextColor = GetResource<Color>("Secondary"),
                 FontSize = 12,
                 VerticalOptions = LayoutOptions.EndAndExpand
             };
@@ -154,17 +154,17 @@ namespace ObvaTia.Views.Admin
             Grid.SetRow(listView, 2);
             listView.SetBinding(ListView.ItemsSourceProperty, "CancellationRequest.Investment.Withdrawals");
             listView.HeaderTemplate = CreateListHeaderTemplate();
-            listView.ItemTemplate = new DataTemplate(new PlanItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
+            listView.ItemTemplate = new DataTemplate(new WithdrawalItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
             rootGrid.Children.Add(listView);
 
             // Settlement amount
-            var amountFrame = new Frame { Style = Resource<Style>("FrameStyle") };
+            var amountFrame = new Frame { Style = GetResource<Style>("FrameStyle") };
             Grid.SetRow(amountFrame, 3);
             var amountEntry = new CustomEntry
             {
                 Keyboard = Keyboard.Numeric,
                 WidthRequest = 170,
-                Style = Resource<Style>("SmallTextEntryStyle"),
+                Style = GetResource<Style>("SmallTextEntryStyle"),
                 Placeholder = "enter settlement amount"
             };
             amountEntry.SetBinding(Entry.TextProperty, "Amount");
@@ -172,7 +172,7 @@ namespace ObvaTia.Views.Admin
             rootGrid.Children.Add(amountFrame);
 
             // Payment option
-            var paymentFrame = new Frame { Style = Resource<Style>("FrameStyle") };
+            var paymentFrame = new Frame { Style = GetResource<Style>("FrameStyle") };
             Grid.SetRow(paymentFrame, 4);
             var paymentGrid = new Grid();
             paymentGrid.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
@@ -186,7 +186,7 @@ namespace ObvaTia.Views.Admin
                 {
                     FontSize = 13,
                     Content = paymentOptions[i],
-                    TextColor = Resource<Color>("PrimaryDark"),
+                    TextColor = GetResource<Color>("PrimaryDark"),
                     GroupName = "PaymentOption",
                     Value = paymentOptions[i]
                 };
@@ -203,12 +203,12 @@ namespace ObvaTia.Views.Admin
             rootGrid.Children.Add(paymentFrame);
 
             // Reference
-            var referenceFrame = new Frame { Style = Resource<Style>("FrameStyle") };
+            var referenceFrame = new Frame { Style = GetResource<Style>("FrameStyle") };
             Grid.SetRow(referenceFrame, 5);
             var referenceEntry = new CustomEntry
             {
                 WidthRequest = 170,
-                Style = Resource<Style>("SmallTextEntryStyle"),
+                Style = GetResource<Style>("SmallTextEntryStyle"),
                 Placeholder = "enter reference"
             };
             referenceEntry.SetBinding(Entry.TextProperty, "Reference");
@@ -227,7 +227,7 @@ namespace ObvaTia.Views.Admin
             var payButton = new Button
             {
                 Text = "Pay",
-                Style = Resource<Style>("SaveButtonStyle"),
+                Style = GetResource<Style>("SaveButtonStyle"),
                 WidthRequest = 175
             };
             payButton.SetBinding(Button.CommandProperty, "ApproveCommand");
@@ -237,7 +237,7 @@ namespace ObvaTia.Views.Admin
             var backButton = new Button
             {
                 Text = "Back",
-                Style = Resource<Style>("CancelButtonStyle"),
+                Style = GetResource<Style>("CancelButtonStyle"),
                 WidthRequest = 175
             };
             backButton.SetBinding(Button.CommandProperty, "BackCommand");
@@ -248,7 +248,7 @@ namespace ObvaTia.Views.Admin
             Content = rootGrid;
         }
 
-        private static T Resource<T>(string key)
+        private static T GetResource<T>(string key)
         {
             // Throws if the key is missing from application resources or has a different type.
             return (T)Application.Current.Resources[key];
