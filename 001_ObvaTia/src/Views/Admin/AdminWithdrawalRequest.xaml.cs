@@ -24,7 +24,7 @@ namespace ObvaTia.Views.Admin
             // Fetching here means the list is rebuilt each time the page reappears, including on
             // return from the approval page, so it reflects the latest statuses.
             var requests = await GetRequestedWithdrawalsAsync();
-            BindingContext = new AdminWithdrawalRequestVM(base.Navigation, requests);
+            BindingContext = new AdminWithdrawalRequestVM(Navigation, requests);
             await Task.CompletedTask;           
 
         }

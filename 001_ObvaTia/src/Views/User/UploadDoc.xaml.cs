@@ -43,7 +43,7 @@ namespace ObvaTia.Views.User
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            this.BindingContext = new ObvaTia.ViewModels.User.UploadDocVM(base.Navigation, this._client);
+            this.BindingContext = new ObvaTia.ViewModels.User.UploadDocVM(Navigation, this._client);
             await Task.CompletedTask;
         }
 
@@ -252,7 +252,7 @@ namespace ObvaTia.Views.User
                 // The page is popped only after UpdateDocument finishes without throwing; on
                 // failure the user stays here with the entries kept.
                 this.NotBusyIndicator();
-                await base.Navigation.PopAsync();
+                await Navigation.PopAsync();
             }
             catch (Exception ex)
             {
