@@ -48,16 +48,16 @@ namespace ObvaTia.Droid
             }
         }
 
-        public async void OnPaymentError(int p0, string p1, PaymentData p2)
+        public async void OnPaymentError(int code, string response, PaymentData paymentData)
         {
             try
             {
-                var masterPage = Xamarin.Forms.Application.Current.MainPage as Xamarin.Forms.TabbedPage;
-                var navPage = masterPage.CurrentPage as Xamarin.Forms.NavigationPage;
+                var tabbedPage = Xamarin.Forms.Application.Current.MainPage as Xamarin.Forms.TabbedPage;
+                var navPage = tabbedPage.CurrentPage as Xamarin.Forms.NavigationPage;
                 var payOptionVM = navPage.CurrentPage.BindingContext as PaymentOptionVM;
                 if (payOptionVM != null)
                 {
-                    await payOptionVM.HandlePayment(GetErrorMessage(p1), null);
+                    await payOptionVM.HandlePayment(GetErrorMessage(response), null);
                 }
             }
             catch (System.Exception ex)
@@ -66,16 +66,16 @@ namespace ObvaTia.Droid
             } 
         }
 
-        public async void OnPaymentSuccess(string p0, PaymentData p1)
+        public async void OnPaymentSuccess(string paymentId, PaymentData paymentData)
         {
             try
             {
-                var masterPage = Xamarin.Forms.Application.Current.MainPage as Xamarin.Forms.TabbedPage;
-                var navPage = masterPage.CurrentPage as Xamarin.Forms.NavigationPage;
+                var tabbedPage = Xamarin.Forms.Application.Current.MainPage as Xamarin.Forms.TabbedPage;
+                var navPage = tabbedPage.CurrentPage as Xamarin.Forms.NavigationPage;
                 var payOptionVM = navPage.CurrentPage.BindingContext as PaymentOptionVM;
                 if (payOptionVM != null)
                 {
-                    await payOptionVM.HandlePayment(null, p0);
+                    await payOptionVM.HandlePayment(null, paymentId);
                 }
             }
             catch(System.Exception ex)
