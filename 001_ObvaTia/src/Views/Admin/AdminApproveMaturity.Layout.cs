@@ -124,10 +124,7 @@ namespace ObvaTia.Views.Admin
 
             listView.HeaderTemplate = CreateListHeaderTemplate();
 
-            listView.ItemTemplate = new DataTemplate(new WithdrawalItemTemplate
-            {
-                parentValues = new object[] { listView, grid, this }
-            }.LoadDataTemplate);
+            listView.ItemTemplate = new DataTemplate(new WithdrawalItemTemplate { parentValues = new object[] { this } }.LoadDataTemplate);
             grid.Children.Add(listView);
 
             var paymentGrid = new Grid();
